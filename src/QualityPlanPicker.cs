@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the plane tinted by the river's quality.
+/// </summary>
+public class QualityPlanPicker : MonoBehaviour
+{
+}

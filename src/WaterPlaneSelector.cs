@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the parent object of a tile's water plane.
+/// </summary>
+public class WaterPlaneSelector : MonoBehaviour
+{
+}
