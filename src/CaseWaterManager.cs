@@ -200,18 +200,25 @@ public class CaseWaterManager : MonoBehaviour
 		//if no water plane change get current waterplane
 		if (WaterPlane==null){
 			WaterPlane = GetComponentInChildren<FlowController>().gameObject;
-			WaterPlaneParent = GetComponentInChildren<WaterPlaneSelector>().gameObject;
+			if(GetComponentInChildren<WaterPlaneSelector>()!=null){
+				WaterPlaneParent = GetComponentInChildren<WaterPlaneSelector>().gameObject;
+			}
 		}
 		
 		if (WaterPlane!=null){
 			if (MyWaterCase!=null){
-					targetHeight=	Mathf.Lerp(MinLevel, MaxLevel, f/MyWaterCase.LineManagerScript.TotalManagerScript.TotalMaxFlowSupported);
+					float percentFlow = f/MyWaterCase.LineManagerScript.TotalManagerScript.TotalMaxFlowSupported;
+					targetHeight=	Mathf.Lerp(MinLevel, MaxLevel, percentFlow);
+                    if (LimitManagerScript!=null){
+                        targetHeight= Mathf.Lerp(LimitManagerScript.MinHeight, LimitManagerScript.MaxHeight, percentFlow);
+                    }
 			} else {
 					targetHeight= Mathf.Lerp(MinLevel, MaxLevel, f/MyZH.TotalMaxWaterQuantityStocked);
 			}
 			
-				if (targetHeight!=WaterPlaneParent.transform.localPosition.y){
-					WaterPlaneParent.transform.localPosition= new Vector3(WaterPlaneParent.transform.localPosition.x, targetHeight, WaterPlaneParent.transform.localPosition.z);
+				GameObject plane = WaterPlaneParent!=null ? WaterPlaneParent : WaterPlane;
+				if (targetHeight!=plane.transform.localPosition.y){
+					plane.transform.localPosition= new Vector3(plane.transform.localPosition.x, targetHeight, plane.transform.localPosition.z);
 				}
 		}
 			

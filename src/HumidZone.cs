@@ -130,11 +130,11 @@ public class HumidZone : GroundCase
 	/// repeat call.
 	/// </summary>
 	public void Connection(){
+		GetStatistics();
 		if (!connected){
 			NormalContenance();
 		}
 		connected = true;
-		GetStatistics();
         UpdateGUI();
 	}
 

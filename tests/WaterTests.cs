@@ -61,6 +61,10 @@ public class WaterTests
 		scene.Wetland.CurrentWaterQuantityStocked = 30f;
 		scene.Wetland.Connection();
 		Assert.Equal(30f, scene.Wetland.CurrentWaterQuantityStocked);
+		scene.Wetland.Deconnection();
+		scene.Wetland.Connection();
+		Assert.Equal(60f, scene.Wetland.CurrentWaterQuantityStocked);
+		Assert.Equal("NORMAL", scene.Wetland.MyEtat);
 	}
 
 	[Fact]
@@ -122,6 +126,18 @@ public class WaterTests
 		scene.RiverWater.InstantUpdateWaterLevel(60f);
 		Assert.Equal(-0.175f, Height(scene.RiverWater), 0.0001f);
 		Assert.Equal(Grey(50f), scene.RiverWater.QualityPlan.renderer.material.color.r, 0.0001f);
+		LimitManager limit = scene.RiverWater.LimitManagerScript = scene.River.gameObject.AddComponent<LimitManager>();
+		limit.MinHeight = -0.5f;
+		limit.MaxHeight = -0.1f;
+		scene.RiverWater.InstantUpdateWaterLevel(30f);
+		Assert.Equal(-0.4f, Height(scene.RiverWater), 0.0001f);
+		GameObject pond = new GameObject("Pond");
+		CaseWaterManager pondWater = pond.AddComponent<CaseWaterManager>();
+		pondWater.MyZH = scene.Wetland;
+		GameObject plane = Scene.Child(pond, "WaterPlane");
+		plane.AddComponent<FlowController>();
+		pondWater.InstantUpdateWaterLevel(50f);
+		Assert.Equal(-0.175f, plane.transform.localPosition.y, 0.0001f);
 	}
 
 	[Fact]
