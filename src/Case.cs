@@ -158,7 +158,6 @@ public class Case : MonoBehaviour
         if (l!=null && l.Length>0){
             foreach(int j in l){
                 bool pass=true;
-                bool revert=false;
                 if (j< upgradeList.Length){
                     if (IncompatibleUpgradesList != null && IncompatibleUpgradesList[j]!=null){
                         foreach(int k in IncompatibleUpgradesList[j]){
@@ -171,10 +170,7 @@ public class Case : MonoBehaviour
                     pass=false;
                 }
 
-                CaseStatistics CS = ValueBase.CaseStatisticsList[UpdateRank];
-
                 if (pass){
-                    UpgradeModifications Up = CS.AvailableUpgrade[j];
                     upgradeList[j]=true;
                     LineManagerScript.VisuelManagerScriptList[GridPosition].ChangeUpgradeVisualFree(UpdateRank, upgradeList);
                     UpgradeCase();
