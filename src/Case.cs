@@ -154,9 +154,9 @@ public class Case : MonoBehaviour
     /// Turns on the listed upgrades without charging points or sending learning info; already set
     /// flags simply stay set.
     /// </summary>
-    public virtual void UpgradeCaseFree(int[] l){
-        if (l!=null && l.Length>0){
-            foreach(int j in l){
+    public virtual void UpgradeCaseFree(int[] upgrades){
+        if (upgrades!=null && upgrades.Length>0){
+            foreach(int j in upgrades){
                 bool pass=true;
                 if (j< upgradeList.Length){
                     if (IncompatibleUpgradesList != null && IncompatibleUpgradesList[j]!=null){
@@ -264,14 +264,14 @@ public class Case : MonoBehaviour
         GetStatistics();
     }
     public virtual void InitCase(){}
-    public virtual void InitCase(int[] t){
+    public virtual void InitCase(int[] upgrades){
     } 
     /// <summary>
     /// Keeps any upgradeList already present, so flags set before init survive; only an empty list
     /// is sized and cleared.
     /// </summary>
-    public virtual void InitCase(int i){
-        UpdateRank=i;
+    public virtual void InitCase(int rank){
+        UpdateRank=rank;
         //get rank number and all upgrade possibilities
         CaseStatistics CS = ValueBase.CaseStatisticsList[UpdateRank];
         //if first instanciation then list should be filled with 0
@@ -283,8 +283,8 @@ public class Case : MonoBehaviour
         //init All variables
         GetStatistics();
     }
-    public virtual void InitCase(int i, int[] t){
-        UpdateRank=i;
+    public virtual void InitCase(int rank, int[] upgrades){
+        UpdateRank=rank;
         //get rank number and all upgrade possibilities
         CaseStatistics CS = ValueBase.CaseStatisticsList[UpdateRank];
         //if first instanciation then list should be filled with 0
@@ -293,7 +293,7 @@ public class Case : MonoBehaviour
             FillList(upgradeList);
         }
         // Indices past the list are skipped without warning.
-        foreach(int j in t){
+        foreach(int j in upgrades){
             if (j<upgradeList.Length){
                 upgradeList[j]=true;
             }

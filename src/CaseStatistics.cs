@@ -34,34 +34,34 @@ public class CaseStatistics{
 	public int DisponibleAtPop;
 
 	 //initialisation GroundCase
-	public CaseStatistics (int eco, int env, int qual, float quant, int price, UpgradeModifications[] list, Case.TypeCase m, string s, int[][] l2, string description, string description2, int pop){
+	public CaseStatistics (int eco, int env, int qual, float quant, int price, UpgradeModifications[] list, Case.TypeCase type, string name, int[][] incompatibleUpgrades, string description, string description2, int pop){
 		Eco=eco;
 		Env=env;
 		Qual=qual;
 		Quant=quant;
 		Cost=price;
 		AvailableUpgrade=list;
-		monType=m;
-		caseName=s;
-		IncompatibleUpgradesList=l2;
+		monType=type;
+		caseName=name;
+		IncompatibleUpgradesList=incompatibleUpgrades;
 		Description=description;
 		InformationsSup=description2;
 		DisponibleAtPop=pop;
 	}
 	/// <summary>
-	/// Same as the ground constructor above, plus the forced positions l.
+	/// Same as the ground constructor above, plus the forced positions.
 	/// </summary>
-	public CaseStatistics (int eco, int env, int qual, float quant, int price, UpgradeModifications[] list, Case.TypeCase m, string s, int[] l,int[][] l2, string description, string description2, int pop){
+	public CaseStatistics (int eco, int env, int qual, float quant, int price, UpgradeModifications[] list, Case.TypeCase type, string name, int[] forcedPositions,int[][] incompatibleUpgrades, string description, string description2, int pop){
 		Eco=eco;
 		Env=env;
 		Qual=qual;
 		Quant=quant;
 		Cost=price;
 		AvailableUpgrade=list;
-		monType=m;
-		caseName=s;
-		ForcedPosition=l;
-		IncompatibleUpgradesList=l2;
+		monType=type;
+		caseName=name;
+		ForcedPosition=forcedPositions;
+		IncompatibleUpgradesList=incompatibleUpgrades;
 		Description=description;
 		InformationsSup=description2;
 		DisponibleAtPop=pop;
@@ -72,7 +72,7 @@ public class CaseStatistics{
 
 
 	public CaseStatistics (int eco, int env,int uncoenv, int qual, float max, int price, 
-		                   float fillspeed, float dryingspeed, float normal, UpgradeModifications[] list, Case.TypeCase m, string s, int[][] l2, string description, string description2, int pop){
+		                   float fillspeed, float dryingspeed, float normal, UpgradeModifications[] list, Case.TypeCase type, string name, int[][] incompatibleUpgrades, string description, string description2, int pop){
 		Eco=eco;
 		Env=env;
 		UnconnectedEnv=uncoenv;
@@ -80,12 +80,12 @@ public class CaseStatistics{
 		Quant=max;
 		Cost=price;
 		AvailableUpgrade=list;
-		IncompatibleUpgradesList=l2;
+		IncompatibleUpgradesList=incompatibleUpgrades;
 		NormalWaterQuantityStocked=normal;
 		FillingSpeed=fillspeed;
 		DryingSpeed=dryingspeed;
-		monType=m;
-		caseName=s;
+		monType=type;
+		caseName=name;
 		Description=description;
 		InformationsSup=description2;
 		DisponibleAtPop=pop;
@@ -95,7 +95,7 @@ public class CaseStatistics{
 	/// field.
 	/// </summary>
 	public CaseStatistics (int eco, int env,int uncoenv, int qual, float max, int price, 
-		                   float fillspeed, float dryingspeed, float normal, UpgradeModifications[] list, Case.TypeCase m, string s, int[] l, int[][] l2, string description, string description2, int pop){
+		                   float fillspeed, float dryingspeed, float normal, UpgradeModifications[] list, Case.TypeCase type, string name, int[] forcedPositions, int[][] incompatibleUpgrades, string description, string description2, int pop){
 		Eco=eco;
 		Env=env;
 		UnconnectedEnv=uncoenv;
@@ -103,13 +103,13 @@ public class CaseStatistics{
 		Quant=max;
 		Cost=price;
 		AvailableUpgrade=list;
-		IncompatibleUpgradesList=l2;
+		IncompatibleUpgradesList=incompatibleUpgrades;
 		NormalWaterQuantityStocked=normal;
 		FillingSpeed=fillspeed;
 		DryingSpeed=dryingspeed;
-		monType=m;
-		caseName=s;
-		ForcedPosition=l;
+		monType=type;
+		caseName=name;
+		ForcedPosition=forcedPositions;
 		Description=description;
 		InformationsSup=description2;
 		DisponibleAtPop=pop;

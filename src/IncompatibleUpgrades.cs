@@ -8,7 +8,7 @@ public class IncompatibleUpgrades : MonoBehaviour
 {
 	public int[] Upgrades;
 	
-	public IncompatibleUpgrades (int[] i){
-		Upgrades = i;
+	public IncompatibleUpgrades (int[] upgrades){
+		Upgrades = upgrades;
 	}
 }
